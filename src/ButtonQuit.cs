@@ -2,10 +2,14 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Holds a reference to a quit button only; the script itself attaches no handler.
+/// A click on btnQuit quits the application.
 /// </summary>
 public class ButtonQuit : MonoBehaviour
 {
     public Button btnQuit;
-   
+
+    void Start()
+    {
+        btnQuit.onClick.AddListener(Application.Quit);
+    }
 }
