@@ -8,7 +8,7 @@ using UnityEngine.EventSystems;
 public class DragItem : MonoBehaviour,
     IBeginDragHandler, IDragHandler, IEndDragHandler
 {
-    [HideInInspector] public int indexHewan;
+    [HideInInspector] public int indexKarakter;
     [HideInInspector] public PuzzleManager puzzleManager;
     [HideInInspector] public RectTransform dropZoneRect;
 

@@ -120,9 +120,9 @@ public class PuzzleManager : MonoBehaviour
         {
             int acak = Random.Range(0, pilihan.Count);
             DragItem item = gambar[i].GetComponent<DragItem>();
-            item.indexHewan = pilihan[acak];
+            item.indexKarakter = pilihan[acak];
             pilihan.RemoveAt(acak);
-            gambar[i].sprite = AmbilSprite(daftarKarakter[item.indexHewan]);
+            gambar[i].sprite = AmbilSprite(daftarKarakter[item.indexKarakter]);
             gambar[i].GetComponent<RectTransform>().anchoredPosition = posisiAwal[i];
             item.ResetItem();
         }
@@ -141,7 +141,7 @@ public class PuzzleManager : MonoBehaviour
     public void CekJawaban(DragItem dragItem)
     {
         // A wrong item goes back by its own delayed KembaliKePosisiAsal.
-        bool benar = dragItem.indexHewan == target;
+        bool benar = dragItem.indexKarakter == target;
         if (benar)
         {
             dragItem.SetBenar();
