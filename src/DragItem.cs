@@ -74,8 +74,7 @@ public class DragItem : MonoBehaviour,
         {
             Vector3 snapWorld = drop.TransformPoint(new Vector3(snapLocalX, snapLocalY, 0));
             // Converts through world space when the item has a different parent.
-            Vector2 snapInTarget = item.parent.InverseTransformPoint(snapWorld);
-            return snapInTarget;
+            return item.parent.InverseTransformPoint(snapWorld);
         }
     }
 
